@@ -258,13 +258,13 @@ namespace WelneLix
                                     // a path merge.
                                     folderInfo_Write = rootFolderInfo_Write;
                                     string mainTreePath = string.Empty;
-                                    // Everything before the "Top of Personal Folders\" marker is
-                                    // dropped from the path used for rebuilding. When the marker
-                                    // is absent, the whole path is used.
+                                    // Everything up to and including the 24-character "Top of
+                                    // Personal Folders\" marker is dropped from the path used for
+                                    // rebuilding. When the marker is absent, the whole path is used.
                                     int _intSlashCount = strCurrentFolder.LastIndexOf(@"Top of Personal Folders\");
                                     if (_intSlashCount != -1)
                                     {
-                                        mainTreePath = strCurrentFolder.Substring(_intSlashCount + 12);
+                                        mainTreePath = strCurrentFolder.Substring(_intSlashCount + 24);
                                     }
                                     else
                                     {
@@ -366,7 +366,7 @@ namespace WelneLix
                                     int _intSlashCount = strCurrentFolder.LastIndexOf(@"Top of Personal Folders\");
                                     if (_intSlashCount != -1)
                                     {
-                                        mainTreePath = strCurrentFolder.Substring(_intSlashCount + 12);
+                                        mainTreePath = strCurrentFolder.Substring(_intSlashCount + 24);
                                     }
                                     else
                                     {
@@ -1140,12 +1140,12 @@ namespace WelneLix
                                 }
                                 if (checkdefault_contact.Checked)
                                 {
-                                    if (is_defaultCalendar)
+                                    if (is_defaultOther)
                                         is_defaultContact = true;
                                 }
                                 if (checkdefault_cal.Checked)
                                 {
-                                    if (is_defaultOther)
+                                    if (is_defaultCalendar)
                                         is_defaultContact = true;
                                 }
 
