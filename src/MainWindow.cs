@@ -288,6 +288,8 @@ namespace WelneLix
 			objFileStream = new FileStream(strFolder + "\\" + TempStr + ".ics", FileMode.Create, FileAccess.Write);
 			using (var streamWriter = new StreamWriter(objFileStream))
 			{
+				// iCalendar lines end in CRLF.
+				streamWriter.NewLine = "\r\n";
 				streamWriter.WriteLine("BEGIN:VCALENDAR");
 				streamWriter.WriteLine("VERSION:2.0");
 				foreach (MessageInfo item in folderInfo.GetContents(true))

@@ -44,6 +44,23 @@ namespace WelneLix.Tests
         }
 
         [Fact]
+        public void ExcludedDefaultFoldersAndSkippedEmptyFoldersAddNoFolder()
+        {
+            using (var window = new Window())
+            {
+                window.Load(Inbox + "<folder name='Empty' class='IPF.Note'/>");
+                window.Main.checkBox_excludeDefaultFolders.Checked = true;
+                window.Main.checkBox1.Checked = true;
+
+                window.Convert(0, @"Inbox\Projects", "Empty");
+
+                XElement top = Window.At(Window.Store(Path.Combine(window.Output, "source.pst")), "Personal", "Top of Personal Folders");
+                Assert.Equal(new[] { "Projects" }, top.Elements("folder").Select(folder => (string)folder.Attribute("name")));
+                Assert.Equal(new[] { "Plan" }, Window.Subjects(Window.At(top, "Projects")));
+            }
+        }
+
+        [Fact]
         public void KeepFolderHierarchyDropsThePathUpToTheTopFolderMarker()
         {
             using (var window = new Window())
