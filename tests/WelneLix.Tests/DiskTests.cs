@@ -10,13 +10,7 @@ namespace WelneLix.Tests
     public class DiskTests
     {
         private const string Folders =
-            "<folder name='Inbox' class='IPF.Note'>" +
-            "<message subject='Welcome' from='ann@example.com' delivery='2026-01-05T10:00:00' read='true'>hi</message>" +
-            "<message subject='Invoice' from='bill@example.com' delivery='2026-02-11T08:30:00' read='false'>due</message>" +
-            "<message subject='Notes' from='ben@example.com' delivery='2026-03-20T16:45:00' read='true'>see</message>" +
-            "<folder name='Projects' class='IPF.Note'>" +
-            "<message subject='Plan' from='cat@example.com' delivery='2026-04-02T09:15:00' read='true'>plan</message>" +
-            "</folder></folder>" +
+            Window.Inbox +
             "<folder name='Sent Items' class='IPF.Note'/>" +
             "<folder name='Q1: plans' class='IPF.Note'><message subject='Q1' from='ann@example.com' delivery='2026-01-07T10:00:00' read='true'>q</message></folder>" +
             "<folder name='Calendar' class='IPF.Appointment'><message subject='Lunch' from='me@example.com' delivery='2026-06-01T12:30:00' read='true'>l</message></folder>" +

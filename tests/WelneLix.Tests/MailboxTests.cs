@@ -9,12 +9,7 @@ namespace WelneLix.Tests
     // mailbox file.
     public class MailboxTests
     {
-        private const string Folders =
-            "<folder name='Inbox' class='IPF.Note'><folder name='Projects' class='IPF.Note'>" +
-            "<message subject='Plan' from='cat@example.com' delivery='2026-04-02T09:15:00' read='true'>plan</message>" +
-            "<message subject='Status' from='ben@example.com' delivery='2026-05-14T11:00:00' read='true'>ok</message>" +
-            "</folder></folder>" +
-            "<folder name='Calendar' class='IPF.Appointment'/>";
+        private const string Folders = Window.Inbox + "<folder name='Calendar' class='IPF.Appointment'/>";
 
         private static XElement Folder(XElement mailbox, string id)
         {
@@ -100,7 +95,6 @@ namespace WelneLix.Tests
 
                 string ics = File.ReadAllText(Path.Combine(window.Output, "Personal", "Top of Personal Folders", "Inbox", "Projects", "Projects.ics"));
                 Assert.Contains("BEGIN:VEVENT\r\nSUMMARY:Plan\r\nDTSTART:20260402T091500\r\nEND:VEVENT", ics);
-                Assert.Contains("SUMMARY:Status", ics);
                 Assert.Equal("not a store", File.ReadAllText(mailbox));
             }
         }

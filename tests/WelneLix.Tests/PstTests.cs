@@ -8,22 +8,13 @@ namespace WelneLix.Tests
     // Saving type 0: the ticked folders go into a new PST file.
     public class PstTests
     {
-        private const string Inbox =
-            "<folder name='Inbox' class='IPF.Note'>" +
-            "<message subject='Welcome' from='ann@example.com' delivery='2026-01-05T10:00:00' read='true'>hi</message>" +
-            "<message subject='Invoice' from='bill@example.com' delivery='2026-02-11T08:30:00' read='false'>due</message>" +
-            "<message subject='Notes' from='ben@example.com' delivery='2026-03-20T16:45:00' read='true'>see</message>" +
-            "<folder name='Projects' class='IPF.Note'>" +
-            "<message subject='Plan' from='cat@example.com' delivery='2026-04-02T09:15:00' read='true'>plan</message>" +
-            "</folder></folder>";
-
         [Fact]
         public void CopiesTickedFoldersIntoNewPst()
         {
             using (var window = new Window())
             {
                 string many = string.Concat(Enumerable.Range(1, 30).Select(i => Window.Message("Item " + i, "2026-01-01T00:00:00")));
-                window.Load(Inbox +
+                window.Load(Window.Inbox +
                     "<folder name='Calendar' class='IPF.Appointment'>" + Window.Message("Lunch", "2026-06-01T12:30:00") + "</folder>" +
                     "<folder name='Drafts' class='IPF.Note'>" + Window.Message("Unsent", "2026-06-02T12:30:00") + "</folder>" +
                     "<folder name='Big' class='IPF.Note'>" + many + "</folder>");
@@ -48,7 +39,7 @@ namespace WelneLix.Tests
         {
             using (var window = new Window())
             {
-                window.Load(Inbox + "<folder name='Empty' class='IPF.Note'/>");
+                window.Load(Window.Inbox + "<folder name='Empty' class='IPF.Note'/>");
                 window.Main.checkBox_excludeDefaultFolders.Checked = true;
                 window.Main.checkBox1.Checked = true;
 
@@ -65,7 +56,7 @@ namespace WelneLix.Tests
         {
             using (var window = new Window())
             {
-                window.Load(Inbox);
+                window.Load(Window.Inbox);
                 window.Main.checkBox_keepFolderHierarchy.Checked = true;
 
                 window.Convert(0, @"Inbox\Projects");
@@ -80,7 +71,7 @@ namespace WelneLix.Tests
         {
             using (var window = new Window())
             {
-                window.Load(Inbox);
+                window.Load(Window.Inbox);
                 string folder = Path.Combine(window.Output, "source", "Personal", "Top of Personal Folders", "Inbox");
                 Directory.CreateDirectory(folder);
                 File.WriteAllText(Path.Combine(folder, "Projects.pst"), "kept");

@@ -18,6 +18,15 @@ namespace WelneLix.Tests
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "WelneLix.Tests", Guid.NewGuid().ToString("N"));
         public readonly MainWindow Main = new MainWindow();
 
+        public const string Inbox =
+            "<folder name='Inbox' class='IPF.Note'>" +
+            "<message subject='Welcome' from='ann@example.com' delivery='2026-01-05T10:00:00' read='true'>hi</message>" +
+            "<message subject='Invoice' from='bill@example.com' delivery='2026-02-11T08:30:00' read='false'>due</message>" +
+            "<message subject='Notes' from='ben@example.com' delivery='2026-03-20T16:45:00' read='true'>see</message>" +
+            "<folder name='Projects' class='IPF.Note'>" +
+            "<message subject='Plan' from='cat@example.com' delivery='2026-04-02T09:15:00' read='true'>plan</message>" +
+            "</folder></folder>";
+
         public Window()
         {
             Directory.CreateDirectory(Folder);
@@ -40,9 +49,10 @@ namespace WelneLix.Tests
             Main.button_load.PerformClick();
         }
 
-        public static string Message(string subject, string delivery, string from = "ann@example.com")
+        // A message with a 200-character body.
+        public static string Message(string subject, string delivery)
         {
-            return "<message subject='" + subject + "' from='" + from + "' delivery='" + delivery + "' read='true'>" + new string('x', 200) + "</message>";
+            return "<message subject='" + subject + "' from='ann@example.com' delivery='" + delivery + "' read='true'>" + new string('x', 200) + "</message>";
         }
 
         // Ticks the folders given by their paths under "Top of Personal Folders", then converts.
