@@ -222,7 +222,7 @@ namespace WelneLix
 		// one whose sender and subject both lack that text; a refused item's sender goes into listStr.
 		private bool CheckSelectedDateOrNot(MapiMessage mapiMsg, string strFrom, DateTime date)
 		{
-			bool isSelected = !(specifyDate && (date.Date < fromDateTmp.Date || date.Date > toDateTmp.Date));
+			bool isSelected = !(specifyDate && IsOutsideDays(date, fromDateTmp, toDateTmp));
 			string strFilter = textBox_filter.Text;
 			if (checkBox_FilterSubstringTextbox.Checked && strFrom.IndexOf(strFilter, StringComparison.OrdinalIgnoreCase) < 0 && mapiMsg.Subject.IndexOf(strFilter, StringComparison.OrdinalIgnoreCase) < 0)
 			{
@@ -233,6 +233,12 @@ namespace WelneLix
 				listStr.Add(strFrom);
 			}
 			return isSelected;
+		}
+
+		// The date window counts whole days.
+		private static bool IsOutsideDays(DateTime date, DateTime fromDate, DateTime toDate)
+		{
+			return date.Date < fromDate.Date || date.Date > toDate.Date;
 		}
 
 		// Once the output file has reached the size limit, the rest goes to the next free
@@ -301,7 +307,7 @@ namespace WelneLix
 					}
 					MapiMessage mapiMsg = sourcePst.ExtractMessage(item);
 					DateTime deliveryTime = mapiMsg.DeliveryTime;
-					if (customizeOPTION && specifyDate && (deliveryTime.Date < fromDateTmp.Date || deliveryTime.Date > toDateTmp.Date))
+					if (customizeOPTION && specifyDate && IsOutsideDays(deliveryTime, fromDateTmp, toDateTmp))
 					{
 						continue;
 					}
