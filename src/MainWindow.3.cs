@@ -243,6 +243,7 @@ namespace WelneLix
 
                         ReadPST.Store.ChangeDisplayName(temppath);
                         folderInfo_Write = ReadPST.RootFolder;
+                        rootFolderInfo_Write = folderInfo_Write;
                     }
                     if (iSavingType == 0)
                     {

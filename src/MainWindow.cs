@@ -39,6 +39,7 @@ namespace WelneLix
 
 		private PersonalStorage sourcePst;
 		private PersonalStorage ReadPST;
+		private List<PersonalStorage> filledPsts = new List<PersonalStorage>();
 		private FolderInfo rootFolderInfo_Write;
 		private string strFileName;
 		private string temp_strFileName;
@@ -95,7 +96,8 @@ namespace WelneLix
 
 		private void AddFolderNode(TreeNodeCollection nodes, FolderInfo folderInfo)
 		{
-			TreeNode node = nodes.Add(folderInfo.DisplayName);
+			// A folder with no name gets the name the walk gives it, so that their paths match.
+			TreeNode node = nodes.Add(folderInfo.DisplayName.Length == 0 ? "Missing in header" : folderInfo.DisplayName);
 			foreach (FolderInfo subFolder in folderInfo.GetSubFolders())
 			{
 				AddFolderNode(node.Nodes, subFolder);
@@ -167,6 +169,11 @@ namespace WelneLix
 			}
 			finally
 			{
+				foreach (PersonalStorage filledPst in filledPsts)
+				{
+					filledPst.Dispose();
+				}
+				filledPsts.Clear();
 				if (ReadPST != null)
 				{
 					ReadPST.Dispose();
@@ -242,28 +249,48 @@ namespace WelneLix
 		}
 
 		// Once the output file has reached the size limit, the rest goes to the next free
-		// "<name>_1.pst", "<name>_2.pst", ... with the current folder path rebuilt in it.
+		// "<name>_1.pst", "<name>_2.pst", ... After a split, each folder's items go into the newest
+		// file, under its path rebuilt there from the folders that file already holds.
 		private void CheckPstSize(ref FolderInfo folderInfo_Write, string strTreePath, string strCurrentFolder, FolderInfo folderInfo)
 		{
-			if (ReadPST == null || setSizeLimit <= 0 || new FileInfo(strFileName).Length < setSizeLimit * 1024)
+			if (ReadPST == null || setSizeLimit <= 0)
 			{
 				return;
 			}
-			ReadPST.Dispose();
-			for (int i = 1; File.Exists(strFileName); i++)
+			if (new FileInfo(strFileName).Length >= setSizeLimit * 1024)
 			{
-				strFileName = temp_strFileName.Substring(0, temp_strFileName.Length - 4) + "_" + i + ".pst";
+				// The walk may still hold the filled file's folders, so it is closed at the end.
+				filledPsts.Add(ReadPST);
+				for (int i = 1; File.Exists(strFileName); i++)
+				{
+					strFileName = temp_strFileName.Substring(0, temp_strFileName.Length - 4) + "_" + i + ".pst";
+				}
+				ReadPST = PersonalStorage.Create(strFileName, FileFormatVersion.Unicode);
+				ReadPST.Store.ChangeDisplayName(tmpPath);
+				rootFolderInfo_Write = ReadPST.RootFolder;
 			}
-			ReadPST = PersonalStorage.Create(strFileName, FileFormatVersion.Unicode);
-			ReadPST.Store.ChangeDisplayName(tmpPath);
-			rootFolderInfo_Write = ReadPST.RootFolder;
+			else if (strFileName == temp_strFileName)
+			{
+				return;
+			}
 			folderInfo_Write = rootFolderInfo_Write;
 			string[] folderNames = strCurrentFolder.Split('\\');
-			for (int i = 0; i < folderNames.Length - 1; i++)
+			for (int i = 0; i < folderNames.Length; i++)
 			{
-				folderInfo_Write = folderInfo_Write.AddSubFolder(folderNames[i]);
+				FolderInfo subFolder = folderInfo_Write.GetSubFolder(folderNames[i]);
+				if (subFolder != null)
+				{
+					folderInfo_Write = subFolder;
+				}
+				else if (i < folderNames.Length - 1)
+				{
+					folderInfo_Write = folderInfo_Write.AddSubFolder(folderNames[i]);
+				}
+				else
+				{
+					folderInfo_Write = folderInfo_Write.AddSubFolder(folderNames[i], folderInfo.ContainerClass);
+				}
 			}
-			folderInfo_Write = folderInfo_Write.AddSubFolder(folderNames[folderNames.Length - 1], folderInfo.ContainerClass);
 		}
 
 		// Returns the name without the date (and time) stamp at its end, or "" when it has none.
@@ -298,6 +325,7 @@ namespace WelneLix
 				streamWriter.NewLine = "\r\n";
 				streamWriter.WriteLine("BEGIN:VCALENDAR");
 				streamWriter.WriteLine("VERSION:2.0");
+				int rowCount = 0;
 				foreach (MessageInfo item in folderInfo.GetContents(true))
 				{
 					streamWriter.Flush();
@@ -305,6 +333,12 @@ namespace WelneLix
 					{
 						break;
 					}
+					// The trial build copies at most 25 items of a folder, as the walk does.
+					if (isDemoVersion && rowCount >= 25)
+					{
+						break;
+					}
+					rowCount++;
 					MapiMessage mapiMsg = sourcePst.ExtractMessage(item);
 					DateTime deliveryTime = mapiMsg.DeliveryTime;
 					if (customizeOPTION && specifyDate && IsOutsideDays(deliveryTime, fromDateTmp, toDateTmp))

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
 
@@ -86,16 +87,19 @@ namespace WelneLix.Tests
         {
             using (var window = new Window())
             {
-                window.Load(Folders);
+                window.Load(Folders + "<folder name='Bulk' class='IPF.Note'>" + string.Concat(Enumerable.Range(1, 30).Select(i => Window.Message("Item " + i, "2026-01-01T00:00:00"))) + "</folder>");
                 string mailbox = Path.Combine(window.Folder, "mailbox.pst");
                 File.WriteAllText(mailbox, "not a store");
                 window.Main.textBox_mailbox.Text = mailbox;
 
-                window.Convert(15, @"Inbox\Projects");
+                window.Convert(15, @"Inbox\Projects", "Bulk");
 
                 string ics = File.ReadAllText(Path.Combine(window.Output, "Personal", "Top of Personal Folders", "Inbox", "Projects", "Projects.ics"));
                 Assert.Contains("BEGIN:VEVENT\r\nSUMMARY:Plan\r\nDTSTART:20260402T091500\r\nEND:VEVENT", ics);
                 Assert.Equal("not a store", File.ReadAllText(mailbox));
+                // The trial build writes at most 25 items of a folder.
+                string bulk = File.ReadAllText(Path.Combine(window.Output, "Personal", "Top of Personal Folders", "Bulk", "Bulk.ics"));
+                Assert.Equal(25, Regex.Matches(bulk, "BEGIN:VEVENT").Count);
             }
         }
     }
