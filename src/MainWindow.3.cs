@@ -107,10 +107,10 @@ namespace WelneLix
                     bool isSelected = false;
                     for (int j = 0; j < ListSelectedPath.Count; j++)
                     {
-                        // This is a substring test on the full tree path, so every ancestor of a
-                        // selected path also counts as selected. For example, a selected
-                        // "\PST\Inbox\A" matches the tree path "\PST\Inbox".
-                        isSelected = ListSelectedPath[j].ToLower().Contains(strTreePath.ToLower());
+                        // This is a prefix test on whole segments of the tree path, so every
+                        // ancestor of a selected path also counts as selected. For example, a
+                        // selected "\PST\Inbox\A" matches the tree path "\PST\Inbox".
+                        isSelected = (ListSelectedPath[j].ToLower() + '\\').StartsWith(strTreePath.ToLower() + '\\');
                         if (isSelected)
                         {
                             if (iSavingType == 0 || iSavingType == 10 || iSavingType == 11 || iSavingType == 21 || iSavingType == 24 || checkBox_keepDefaultFolders.Checked)
@@ -361,6 +361,8 @@ namespace WelneLix
                                 k++;
                                 if (k > 2)
                                     break;
+                                // A typed create that threw left the slash separator off.
+                                Client.UseSlashAsFolderSeparator = true;
                                 try
                                 {
                                     string mainTreePath = string.Empty;
@@ -1151,7 +1153,13 @@ namespace WelneLix
                                 }
 
                                 if (!is_defaultContact)
+                                {
+                                    if (writer != null)
+                                        writer.Dispose();
+                                    if (FStr != null)
+                                        FStr.Close();
                                     return;
+                                }
                             }
                         }
 
@@ -1276,7 +1284,7 @@ namespace WelneLix
                                                     if (Msg.Subject.ToString().Length > 0)
                                                     {
                                                         _subjectTmp = Msg.Subject.ToString();
-                                                        _subjectTmp.Trim();
+                                                        _subjectTmp = _subjectTmp.Trim();
                                                         _subjectTmp = _subjectTmp.Replace(':', '_');
                                                         _subjectTmp = _subjectTmp.Replace('*', '_');
                                                         _subjectTmp = _subjectTmp.Replace('?', '_');
@@ -1468,6 +1476,12 @@ namespace WelneLix
                     }
                     catch { }
                 }
+                // A mode 12 file that the item loop did not take is closed here.
+                if (FStr != null)
+                {
+                    writer.Dispose();
+                    FStr.Close();
+                }
                 // If Folder contains no subFolders
                 if (!folderInfo.HasSubFolders)
                 {
@@ -1485,7 +1499,7 @@ namespace WelneLix
                             try
                             {
                                 // Calling the route for subfolders
-                                FolderInfo objFInfo = folderInfo.GetSubFolder(folder.DisplayName);
+                                FolderInfo objFInfo = folder;
                                 // folderPath, strTreePath and strCurrentFolder are passed as they
                                 // are now, so each child builds on this level's values.
                                 ReadFolderStructure(iSavingType, objFInfo, pst, folderInfo_Write, folderPath, strTreePath, strCurrentFolder, parentOffice365Folder, clientImapTarget, strSourcePath);
@@ -1503,7 +1517,7 @@ namespace WelneLix
                             try
                             {
                                 // Calling the route for subfolders
-                                FolderInfo objFInfo = folderInfo.GetSubFolder(folder.DisplayName);
+                                FolderInfo objFInfo = folder;
                                 ReadFolderStructure(iSavingType, objFInfo, pst, folderInfo_Write, folderPath, strTreePath, strCurrentFolder, parentOffice365Folder, clientImapTarget, strSourcePath);
                             }
                             catch

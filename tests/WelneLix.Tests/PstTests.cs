@@ -18,9 +18,11 @@ namespace WelneLix.Tests
                     "<folder name='Calendar' class='IPF.Appointment'>" + Window.Message("Lunch", "2026-06-01T12:30:00") + "</folder>" +
                     "<folder name='Drafts' class='IPF.Note'>" + Window.Message("Unsent", "2026-06-02T12:30:00") + "</folder>" +
                     "<folder name='Big' class='IPF.Note'>" + many + "</folder>" +
-                    "<folder class='IPF.Note'>" + Window.Message("Nameless", "2026-06-03T12:30:00") + "</folder>");
+                    "<folder class='IPF.Note'>" + Window.Message("Nameless", "2026-06-03T12:30:00") + "</folder>" +
+                    "<folder name='Twin' class='IPF.Note'>" + Window.Message("First", "2026-06-04T12:30:00") + "</folder>" +
+                    "<folder name='Twin' class='IPF.Note'>" + Window.Message("Second", "2026-06-05T12:30:00") + "</folder>");
 
-                window.Convert(0, "Inbox", @"Inbox\Projects", "Calendar", "Drafts", "Big", "Missing in header");
+                window.Convert(0, "Inbox", @"Inbox\Projects", "Calendar", "Drafts", "Big", "Missing in header", "Twin");
 
                 XElement top = Window.At(Window.Store(Path.Combine(window.Output, "source.pst")), "Personal", "Top of Personal Folders");
                 // Inbox adds no folder of its own: its items and children go to the level above.
@@ -34,6 +36,8 @@ namespace WelneLix.Tests
                 Assert.Contains("CountOfTotalItems :25/30", window.Main.listBox_progress.Items.Cast<string>());
                 // A folder with no name is shown, chosen and written under the walk's name for it.
                 Assert.Equal(new[] { "Nameless" }, Window.Subjects(Window.At(top, "Missing in header")));
+                // Folders of the same name are each copied with their own items.
+                Assert.Equal(new[] { "First", "Second" }, top.Elements("folder").Where(folder => (string)folder.Attribute("name") == "Twin").SelectMany(Window.Subjects));
             }
         }
 
