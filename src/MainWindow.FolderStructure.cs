@@ -913,9 +913,9 @@ namespace WelneLix
                                                 {
                                                     System.IO.DirectoryInfo dir = Directory.CreateDirectory(folderPath);
                                                     // Mode 22 records each new directory through
-                                                    // RGE.WriteOPIM, but only for folders that are not
+                                                    // OPIMWriter.WriteOPIM, but only for folders that are not
                                                     // contacts.
-                                                    RGE.WriteOPIM(folderPath, OPIMType.Directory);
+                                                    OPIMWriter.WriteOPIM(folderPath, OPIMType.Directory);
                                                 }
                                             }
                                         }
@@ -1107,7 +1107,7 @@ namespace WelneLix
                         {
                             if (folderInfo.ContainerClass != IPF_CONTACT)
                             {
-                                RGE.WriteOPIM(folderPath + @"\" + tempString + ".mbox", OPIMType.MBox);
+                                OPIMWriter.WriteOPIM(folderPath + @"\" + tempString + ".mbox", OPIMType.MBox);
                             }
                         }
                         else

@@ -8,7 +8,7 @@ namespace WelneLix
 		MBox
 	}
 
-	internal static class RGE
+	internal static class OPIMWriter
 	{
 		/// <summary>
 		/// Makes an OPIM entry exist: a directory, or an empty mbox file.
