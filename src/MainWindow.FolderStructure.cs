@@ -37,12 +37,12 @@ namespace WelneLix
                 {
                     if (!Directory.Exists(tempFolder))
                     {
-                        System.IO.DirectoryInfo dir = Directory.CreateDirectory(tempFolder);
+                        Directory.CreateDirectory(tempFolder);
                     }
                     else
                     {
                         Directory.Delete(tempFolder, true);
-                        System.IO.DirectoryInfo dir = Directory.CreateDirectory(tempFolder);
+                        Directory.CreateDirectory(tempFolder);
                     }
                 }
                 catch { }
@@ -54,7 +54,6 @@ namespace WelneLix
                 }
                 FolderInfo folderInfo_O = folderInfo;
                 FileStream FStr = null;
-                string strFolder = string.Empty;
                 ExchangeFolderInfo fldInComm = new ExchangeFolderInfo();
                 bool Calender_Contact = false;
                 string destinationFolderPath = string.Empty;
@@ -188,7 +187,7 @@ namespace WelneLix
                             ReadPST.Dispose();
                         if (!Directory.Exists(textBox1.Text.Trim()))
                         {
-                            System.IO.DirectoryInfo dir = Directory.CreateDirectory(textBox1.Text.Trim());
+                            Directory.CreateDirectory(textBox1.Text.Trim());
                         }
                         string finalPath = string.Empty;
                         if (filePath.Length > 0)
@@ -203,7 +202,7 @@ namespace WelneLix
                         {
                             try
                             {
-                                System.IO.DirectoryInfo dir = Directory.CreateDirectory(finalPath);
+                                Directory.CreateDirectory(finalPath);
                             }
                             catch
                             {
@@ -233,15 +232,14 @@ namespace WelneLix
                             }
 
                         }
-                        string temppath = str;
                         strFileName = FilePathAndName;
                         temp_strFileName = strFileName;
-                        tmpPath = temppath;
+                        tmpPath = str;
                         // The file is created in Unicode format, and its store display name is set
                         // to the folder name.
                         ReadPST = PersonalStorage.Create(FilePathAndName.Trim(), FileFormatVersion.Unicode);
 
-                        ReadPST.Store.ChangeDisplayName(temppath);
+                        ReadPST.Store.ChangeDisplayName(str);
                         folderInfo_Write = ReadPST.RootFolder;
                         rootFolderInfo_Write = folderInfo_Write;
                     }
@@ -325,7 +323,6 @@ namespace WelneLix
                                 {
                                     editFolderName = ReplaceDateTime(ref str);
                                 }
-                                string tempstring = str;
                                 if (editFolderName.Length > 0)
                                     str = editFolderName;
                                 if (folderInfo.ContainerClass.IndexOf(IPF_CONTACT, 0) == 0)
@@ -800,7 +797,6 @@ namespace WelneLix
                                 {
                                     if (sharedMailboxName.Length > 0)
                                     {
-                                        string temp_sharedMailboxName = sharedMailboxName.Trim();
                                         sharedMailboxName = sharedMailboxName.Replace(':', '_');
                                         sharedMailboxName = sharedMailboxName.Replace('*', '_');
                                         sharedMailboxName = sharedMailboxName.Replace('?', '_');
@@ -833,7 +829,6 @@ namespace WelneLix
                                     {
                                         if (sharedMailboxName.Length > 0)
                                         {
-                                            string temp_sharedMailboxName = sharedMailboxName.Trim();
                                             sharedMailboxName = sharedMailboxName.Replace(':', '_');
                                             sharedMailboxName = sharedMailboxName.Replace('*', '_');
                                             sharedMailboxName = sharedMailboxName.Replace('?', '_');
@@ -866,7 +861,7 @@ namespace WelneLix
                                             destinationFolderPath = textBox1.Text + '_' + "Calendar";
                                             if (!Directory.Exists(destinationFolderPath))
                                             {
-                                                System.IO.DirectoryInfo dir = Directory.CreateDirectory(destinationFolderPath);
+                                                Directory.CreateDirectory(destinationFolderPath);
                                             }
                                         }
                                         else
@@ -911,7 +906,7 @@ namespace WelneLix
                                             {
                                                 if (!Directory.Exists(folderPath))
                                                 {
-                                                    System.IO.DirectoryInfo dir = Directory.CreateDirectory(folderPath);
+                                                    Directory.CreateDirectory(folderPath);
                                                     // Mode 22 records each new directory through
                                                     // OPIMWriter.WriteOPIM, but only for folders that are not
                                                     // contacts.
@@ -925,7 +920,7 @@ namespace WelneLix
                                             {
                                                 if (!Directory.Exists(folderPath))
                                                 {
-                                                    System.IO.DirectoryInfo dir = Directory.CreateDirectory(folderPath);
+                                                    Directory.CreateDirectory(folderPath);
                                                 }
                                             }
                                         }
@@ -933,7 +928,7 @@ namespace WelneLix
                                         {
                                             if (!Directory.Exists(folderPath))
                                             {
-                                                System.IO.DirectoryInfo dir = Directory.CreateDirectory(folderPath);
+                                                Directory.CreateDirectory(folderPath);
                                             }
                                         }
                                     }
@@ -967,13 +962,12 @@ namespace WelneLix
                                         // The output file is named after the last path segment and
                                         // sits next to the directory folderPath plus ".csv". An
                                         // existing file is appended to rather than replaced.
-                                        string fileName_CSV = lstPath_CSV;
-                                        string fileAndFolderPath = prvPath_CSV + '\\' + fileName_CSV;
+                                        string fileAndFolderPath = prvPath_CSV + '\\' + lstPath_CSV;
                                         folderPath = folderPath + @".csv";
                                         destinationFolderPathName = fileAndFolderPath;
                                         if (!Directory.Exists(folderPath))
                                         {
-                                            System.IO.DirectoryInfo dir = Directory.CreateDirectory(folderPath);
+                                            Directory.CreateDirectory(folderPath);
                                         }
                                         if (!File.Exists(destinationFolderPathName))
                                         {
@@ -1004,7 +998,6 @@ namespace WelneLix
                         {
                             if (sharedMailboxName.Length > 0)
                             {
-                                string temp_sharedMailboxName = sharedMailboxName.Trim();
                                 sharedMailboxName = sharedMailboxName.Replace(':', '_');
                                 sharedMailboxName = sharedMailboxName.Replace('*', '_');
                                 sharedMailboxName = sharedMailboxName.Replace('?', '_');
@@ -1035,7 +1028,6 @@ namespace WelneLix
                             {
                                 if (sharedMailboxName.Length > 0)
                                 {
-                                    string temp_sharedMailboxName = sharedMailboxName.Trim();
                                     sharedMailboxName = sharedMailboxName.Replace(':', '_');
                                     sharedMailboxName = sharedMailboxName.Replace('*', '_');
                                     sharedMailboxName = sharedMailboxName.Replace('?', '_');
@@ -1088,9 +1080,7 @@ namespace WelneLix
                 {
                     try
                     {
-                        string treePath_progress = strCurrentFolder;
-                        string progressBar_tempstring = folderpathstring + treePath_progress;
-                        DisplayValuesProgressBar(progressBar_tempstring);
+                        DisplayValuesProgressBar(folderpathstring + strCurrentFolder);
                     }
                     catch { }
                     // Mode 4 opens one mbox writer per folder, at folderPath\name.mbox. It is
@@ -1166,7 +1156,6 @@ namespace WelneLix
                         catch (Exception) { }
                     }
                     listStr.Clear();
-                    int recordCount = 0;
                     List<string> _excelFileNameWithItemCount = new List<string>();
                     int itemAddedCount = 0;
                     int itemCount = folderInfo.ContentCount;
@@ -1304,7 +1293,6 @@ namespace WelneLix
                                                     if (Msg.From.ToString().Length > 0)
                                                     {
                                                         _fromemailTmp = Msg.From.ToString();
-                                                        string temp_sharedMailboxName = _fromemailTmp.Trim();
                                                         _fromemailTmp = _fromemailTmp.Replace(':', '_');
                                                         _fromemailTmp = _fromemailTmp.Replace('*', '_');
                                                         _fromemailTmp = _fromemailTmp.Replace('?', '_');
@@ -1361,7 +1349,7 @@ namespace WelneLix
                                                 _sDate = true;
                                             }
                                             else
-                                                _sDate = CheckSelectedDateOrNot(mapiMsg, ((object)Msg.From).ToString(), Msg.Date);
+                                                _sDate = CheckSelectedDateOrNot(mapiMsg, Msg.From.ToString(), Msg.Date);
                                         }
                                         catch
                                         {
@@ -1387,8 +1375,7 @@ namespace WelneLix
                                                 {
                                                     if (checkBox1.Checked && checkbox_logFilePath.Checked)
                                                     {
-                                                        string progressBar_tempstring = folderpathstring + strSubject;
-                                                        DisplayValuesProgressBar(progressBar_tempstring);
+                                                        DisplayValuesProgressBar(folderpathstring + strSubject);
                                                     }
                                                 }
                                                 catch { }
@@ -1441,8 +1428,7 @@ namespace WelneLix
                         {
                             try
                             {
-                                string tempFilepath = _excelFileNameWithItemCount[i];
-                                File.AppendAllText(tempFilepath, "\n");
+                                File.AppendAllText(_excelFileNameWithItemCount[i], "\n");
                             }
                             catch { }
                         }
@@ -1464,7 +1450,6 @@ namespace WelneLix
                     }
                     try
                     {
-                        string treePath_progress = strCurrentFolder;
                         string progressBar_tempstring = string.Empty;
                         // Mode 26 reports the size of listStr. Other modes report added items
                         // against the folder's total content count.
@@ -1499,10 +1484,9 @@ namespace WelneLix
                             try
                             {
                                 // Calling the route for subfolders
-                                FolderInfo objFInfo = folder;
                                 // folderPath, strTreePath and strCurrentFolder are passed as they
                                 // are now, so each child builds on this level's values.
-                                ReadFolderStructure(iSavingType, objFInfo, pst, folderInfo_Write, folderPath, strTreePath, strCurrentFolder, parentOffice365Folder, clientImapTarget, strSourcePath);
+                                ReadFolderStructure(iSavingType, folder, pst, folderInfo_Write, folderPath, strTreePath, strCurrentFolder, parentOffice365Folder, clientImapTarget, strSourcePath);
                             }
                             catch
                             {
@@ -1517,8 +1501,7 @@ namespace WelneLix
                             try
                             {
                                 // Calling the route for subfolders
-                                FolderInfo objFInfo = folder;
-                                ReadFolderStructure(iSavingType, objFInfo, pst, folderInfo_Write, folderPath, strTreePath, strCurrentFolder, parentOffice365Folder, clientImapTarget, strSourcePath);
+                                ReadFolderStructure(iSavingType, folder, pst, folderInfo_Write, folderPath, strTreePath, strCurrentFolder, parentOffice365Folder, clientImapTarget, strSourcePath);
                             }
                             catch
                             {

@@ -1,11 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
-using System.Runtime.Remoting.Messaging;
-using System.Resources;
-using System.Runtime.Remoting;
-using System.CodeDom.Compiler;
-using System.Runtime.Versioning;
 
 namespace WelneLix
 {

@@ -1,13 +1,8 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.IO;
-using System.Net.NetworkInformation;
-using System.Runtime.CompilerServices;
-using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Mapi;
@@ -359,8 +354,7 @@ namespace WelneLix
 			// Logging failures are swallowed so a diagnostic write never interrupts the wizard.
 			try
 			{
-				StreamWriter streamWriter = null;
-				var fileStream = default(FileStream);
+				FileStream fileStream;
 				var fileInfo = new FileInfo(strInstallationPath + "\\DebugLog.txt");
 				if (!fileInfo.Exists)
 				{
@@ -372,7 +366,7 @@ namespace WelneLix
 					fileStream = new FileStream(strInstallationPath + "\\DebugLog.txt", FileMode.Append);
 				}
 
-				streamWriter = new StreamWriter(fileStream);
+				var streamWriter = new StreamWriter(fileStream);
 				streamWriter.WriteLine(strMessage);
 				// Close flushes the buffered line to disk; without it the message may never be
 				// written.
