@@ -26,11 +26,11 @@ namespace WelneLix
 			this.label_source = new System.Windows.Forms.Label();
 			this.textBox_source = new System.Windows.Forms.TextBox();
 			this.button_load = new System.Windows.Forms.Button();
-			this.treeView1 = new System.Windows.Forms.TreeView();
+			this.treeView_folders = new System.Windows.Forms.TreeView();
 			this.label_savingType = new System.Windows.Forms.Label();
 			this.comboBox_savingType = new System.Windows.Forms.ComboBox();
 			this.label_destination = new System.Windows.Forms.Label();
-			this.textBox1 = new System.Windows.Forms.TextBox();
+			this.textBox_destination = new System.Windows.Forms.TextBox();
 			this.label_mailbox = new System.Windows.Forms.Label();
 			this.textBox_mailbox = new System.Windows.Forms.TextBox();
 			this.checkBox_keepFolderHierarchy = new System.Windows.Forms.CheckBox();
@@ -42,13 +42,13 @@ namespace WelneLix
 			this.checkBox_removeTopFolder = new System.Windows.Forms.CheckBox();
 			this.checkBox_saveInRoot = new System.Windows.Forms.CheckBox();
 			this.checkbox_createFolderAsDisplayName = new System.Windows.Forms.CheckBox();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.checkBox_applyFilters = new System.Windows.Forms.CheckBox();
 			this.checkBox_dateFilter = new System.Windows.Forms.CheckBox();
 			this.dateTimePicker_from = new System.Windows.Forms.DateTimePicker();
 			this.dateTimePicker_to = new System.Windows.Forms.DateTimePicker();
 			this.checkBox_FilterSubstringTextbox = new System.Windows.Forms.CheckBox();
 			this.textBox_filter = new System.Windows.Forms.TextBox();
-			this.checkdefault_cc = new System.Windows.Forms.CheckBox();
+			this.checkdefault_mail = new System.Windows.Forms.CheckBox();
 			this.checkdefault_contact = new System.Windows.Forms.CheckBox();
 			this.checkdefault_cal = new System.Windows.Forms.CheckBox();
 			this.checkbox_logFilePath = new System.Windows.Forms.CheckBox();
@@ -83,13 +83,13 @@ namespace WelneLix
 			this.button_load.Text = "Load";
 			this.button_load.Click += new System.EventHandler(this.button_load_Click);
 			// 
-			// treeView1
+			// treeView_folders
 			// 
-			this.treeView1.CheckBoxes = true;
-			this.treeView1.Location = new System.Drawing.Point(12, 42);
-			this.treeView1.Name = "treeView1";
-			this.treeView1.Size = new System.Drawing.Size(300, 335);
-			this.treeView1.TabIndex = 3;
+			this.treeView_folders.CheckBoxes = true;
+			this.treeView_folders.Location = new System.Drawing.Point(12, 42);
+			this.treeView_folders.Name = "treeView_folders";
+			this.treeView_folders.Size = new System.Drawing.Size(300, 335);
+			this.treeView_folders.TabIndex = 3;
 			// 
 			// label_savingType
 			// 
@@ -130,12 +130,12 @@ namespace WelneLix
 			this.label_destination.TabIndex = 6;
 			this.label_destination.Text = "Destination:";
 			// 
-			// textBox1
+			// textBox_destination
 			// 
-			this.textBox1.Location = new System.Drawing.Point(420, 72);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new System.Drawing.Size(320, 20);
-			this.textBox1.TabIndex = 7;
+			this.textBox_destination.Location = new System.Drawing.Point(420, 72);
+			this.textBox_destination.Name = "textBox_destination";
+			this.textBox_destination.Size = new System.Drawing.Size(320, 20);
+			this.textBox_destination.TabIndex = 7;
 			// 
 			// label_mailbox
 			// 
@@ -228,13 +228,13 @@ namespace WelneLix
 			this.checkbox_createFolderAsDisplayName.TabIndex = 18;
 			this.checkbox_createFolderAsDisplayName.Text = "Create folder as display name";
 			// 
-			// checkBox1
+			// checkBox_applyFilters
 			// 
-			this.checkBox1.AutoSize = true;
-			this.checkBox1.Location = new System.Drawing.Point(325, 262);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.TabIndex = 19;
-			this.checkBox1.Text = "Apply filters";
+			this.checkBox_applyFilters.AutoSize = true;
+			this.checkBox_applyFilters.Location = new System.Drawing.Point(325, 262);
+			this.checkBox_applyFilters.Name = "checkBox_applyFilters";
+			this.checkBox_applyFilters.TabIndex = 19;
+			this.checkBox_applyFilters.Text = "Apply filters";
 			// 
 			// checkBox_dateFilter
 			// 
@@ -275,13 +275,13 @@ namespace WelneLix
 			this.textBox_filter.Size = new System.Drawing.Size(300, 20);
 			this.textBox_filter.TabIndex = 24;
 			// 
-			// checkdefault_cc
+			// checkdefault_mail
 			// 
-			this.checkdefault_cc.AutoSize = true;
-			this.checkdefault_cc.Location = new System.Drawing.Point(345, 337);
-			this.checkdefault_cc.Name = "checkdefault_cc";
-			this.checkdefault_cc.TabIndex = 25;
-			this.checkdefault_cc.Text = "Mail folders";
+			this.checkdefault_mail.AutoSize = true;
+			this.checkdefault_mail.Location = new System.Drawing.Point(345, 337);
+			this.checkdefault_mail.Name = "checkdefault_mail";
+			this.checkdefault_mail.TabIndex = 25;
+			this.checkdefault_mail.Text = "Mail folders";
 			// 
 			// checkdefault_contact
 			// 
@@ -347,11 +347,11 @@ namespace WelneLix
 			this.Controls.Add(this.label_source);
 			this.Controls.Add(this.textBox_source);
 			this.Controls.Add(this.button_load);
-			this.Controls.Add(this.treeView1);
+			this.Controls.Add(this.treeView_folders);
 			this.Controls.Add(this.label_savingType);
 			this.Controls.Add(this.comboBox_savingType);
 			this.Controls.Add(this.label_destination);
-			this.Controls.Add(this.textBox1);
+			this.Controls.Add(this.textBox_destination);
 			this.Controls.Add(this.label_mailbox);
 			this.Controls.Add(this.textBox_mailbox);
 			this.Controls.Add(this.checkBox_keepFolderHierarchy);
@@ -363,13 +363,13 @@ namespace WelneLix
 			this.Controls.Add(this.checkBox_removeTopFolder);
 			this.Controls.Add(this.checkBox_saveInRoot);
 			this.Controls.Add(this.checkbox_createFolderAsDisplayName);
-			this.Controls.Add(this.checkBox1);
+			this.Controls.Add(this.checkBox_applyFilters);
 			this.Controls.Add(this.checkBox_dateFilter);
 			this.Controls.Add(this.dateTimePicker_from);
 			this.Controls.Add(this.dateTimePicker_to);
 			this.Controls.Add(this.checkBox_FilterSubstringTextbox);
 			this.Controls.Add(this.textBox_filter);
-			this.Controls.Add(this.checkdefault_cc);
+			this.Controls.Add(this.checkdefault_mail);
 			this.Controls.Add(this.checkdefault_contact);
 			this.Controls.Add(this.checkdefault_cal);
 			this.Controls.Add(this.checkbox_logFilePath);
@@ -389,11 +389,11 @@ namespace WelneLix
 		internal System.Windows.Forms.Label label_source;
 		internal System.Windows.Forms.TextBox textBox_source;
 		internal System.Windows.Forms.Button button_load;
-		internal System.Windows.Forms.TreeView treeView1;
+		internal System.Windows.Forms.TreeView treeView_folders;
 		internal System.Windows.Forms.Label label_savingType;
 		internal System.Windows.Forms.ComboBox comboBox_savingType;
 		internal System.Windows.Forms.Label label_destination;
-		internal System.Windows.Forms.TextBox textBox1;
+		internal System.Windows.Forms.TextBox textBox_destination;
 		internal System.Windows.Forms.Label label_mailbox;
 		internal System.Windows.Forms.TextBox textBox_mailbox;
 		internal System.Windows.Forms.CheckBox checkBox_keepFolderHierarchy;
@@ -405,13 +405,13 @@ namespace WelneLix
 		internal System.Windows.Forms.CheckBox checkBox_removeTopFolder;
 		internal System.Windows.Forms.CheckBox checkBox_saveInRoot;
 		internal System.Windows.Forms.CheckBox checkbox_createFolderAsDisplayName;
-		internal System.Windows.Forms.CheckBox checkBox1;
+		internal System.Windows.Forms.CheckBox checkBox_applyFilters;
 		internal System.Windows.Forms.CheckBox checkBox_dateFilter;
 		internal System.Windows.Forms.DateTimePicker dateTimePicker_from;
 		internal System.Windows.Forms.DateTimePicker dateTimePicker_to;
 		internal System.Windows.Forms.CheckBox checkBox_FilterSubstringTextbox;
 		internal System.Windows.Forms.TextBox textBox_filter;
-		internal System.Windows.Forms.CheckBox checkdefault_cc;
+		internal System.Windows.Forms.CheckBox checkdefault_mail;
 		internal System.Windows.Forms.CheckBox checkdefault_contact;
 		internal System.Windows.Forms.CheckBox checkdefault_cal;
 		internal System.Windows.Forms.CheckBox checkbox_logFilePath;

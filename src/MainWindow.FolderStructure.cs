@@ -100,8 +100,8 @@ namespace WelneLix
                 {
                     strTreePath = strTreePath + '\\' + oldTreePath;
                 }
-                // With checkBox1 on, an empty folder that has no subfolders is skipped entirely.
-                if (isCalledFirstTime && !(checkBox1.Checked && folderInfo.ContentCount == 0 && folderInfo.HasSubFolders == false))
+                // With filters applied, an empty folder that has no subfolders is skipped entirely.
+                if (isCalledFirstTime && !(checkBox_applyFilters.Checked && folderInfo.ContentCount == 0 && folderInfo.HasSubFolders == false))
                 {
                     bool isSelected = false;
                     for (int j = 0; j < ListSelectedPath.Count; j++)
@@ -185,18 +185,18 @@ namespace WelneLix
                         }
                         if (ReadPST != null)
                             ReadPST.Dispose();
-                        if (!Directory.Exists(textBox1.Text.Trim()))
+                        if (!Directory.Exists(textBox_destination.Text.Trim()))
                         {
-                            Directory.CreateDirectory(textBox1.Text.Trim());
+                            Directory.CreateDirectory(textBox_destination.Text.Trim());
                         }
                         string finalPath = string.Empty;
                         if (filePath.Length > 0)
                         {
-                            finalPath = textBox1.Text.Trim() + @"\" + excelFile + @"\" + filePath;
+                            finalPath = textBox_destination.Text.Trim() + @"\" + excelFile + @"\" + filePath;
                         }
                         else
                         {
-                            finalPath = textBox1.Text.Trim() + @"\" + excelFile;
+                            finalPath = textBox_destination.Text.Trim() + @"\" + excelFile;
                         }
                         if (!Directory.Exists(finalPath))
                         {
@@ -208,7 +208,7 @@ namespace WelneLix
                             {
                                 // If the nested directory cannot be created, the file goes
                                 // directly under the source-named directory instead.
-                                finalPath = textBox1.Text.Trim() + @"\" + excelFile;
+                                finalPath = textBox_destination.Text.Trim() + @"\" + excelFile;
                             }
                         }
                         string FilePathAndName = finalPath + @"\" + str + @".pst";
@@ -858,7 +858,7 @@ namespace WelneLix
                                         Calender_Contact = true;
                                         if (iSavingType == 23)
                                         {
-                                            destinationFolderPath = textBox1.Text + '_' + "Calendar";
+                                            destinationFolderPath = textBox_destination.Text + '_' + "Calendar";
                                             if (!Directory.Exists(destinationFolderPath))
                                             {
                                                 Directory.CreateDirectory(destinationFolderPath);
@@ -1072,7 +1072,7 @@ namespace WelneLix
                 {
                     isItemPathInSelected = false;
                 }
-                if (isItemPathInSelected && checkBox1.Checked && folderInfo.ContentCount == 0)
+                if (isItemPathInSelected && checkBox_applyFilters.Checked && folderInfo.ContentCount == 0)
                 {
                     isItemPathInSelected = false;
                 }
@@ -1107,14 +1107,14 @@ namespace WelneLix
                         }
                     }
 
-                    if (checkBox1.Checked)
+                    if (checkBox_applyFilters.Checked)
                     {
                         try
                         {
                             // With the default-type filters on, a folder whose class is not
                             // enabled returns from the method at this point, so its subfolders are
                             // skipped too.
-                            if (checkdefault_cc.Checked || checkdefault_contact.Checked || checkdefault_cal.Checked)
+                            if (checkdefault_mail.Checked || checkdefault_contact.Checked || checkdefault_cal.Checked)
                             {
                                 bool is_defaultContact = false;
                                 bool is_defaultCalendar = false;
@@ -1126,7 +1126,7 @@ namespace WelneLix
                                     is_defaultOther = true;
                                 if (folderInfo.ContainerClass == IPF_APPOINTMENT)
                                     is_defaultCalendar = true;
-                                if (checkdefault_cc.Checked)
+                                if (checkdefault_mail.Checked)
                                 {
                                     if (!(is_defaultCalendar || is_defaultOther))
                                         is_defaultContact = true;
@@ -1242,7 +1242,7 @@ namespace WelneLix
                                     }
                                     try
                                     {
-                                        if (checkBox1.Checked && checkbox_logFilePath.Checked)
+                                        if (checkBox_applyFilters.Checked && checkbox_logFilePath.Checked)
                                         {
                                             if (folderInfo.ContainerClass == IPF_CONTACT)
                                             {
@@ -1338,7 +1338,7 @@ namespace WelneLix
                                     }
                                     catch { }
                                     bool _sDate = true;
-                                    if (checkBox1.Checked)
+                                    if (checkBox_applyFilters.Checked)
                                     {
                                         try
                                         {
@@ -1373,7 +1373,7 @@ namespace WelneLix
                                             {
                                                 try
                                                 {
-                                                    if (checkBox1.Checked && checkbox_logFilePath.Checked)
+                                                    if (checkBox_applyFilters.Checked && checkbox_logFilePath.Checked)
                                                     {
                                                         DisplayValuesProgressBar(folderpathstring + strSubject);
                                                     }

@@ -74,14 +74,14 @@ namespace WelneLix
 
 		private void button_load_Click(object sender, EventArgs e)
 		{
-			treeView1.Nodes.Clear();
+			treeView_folders.Nodes.Clear();
 			try
 			{
 				using (PersonalStorage pst = PersonalStorage.FromFile(textBox_source.Text.Trim()))
 				{
-					AddFolderNode(treeView1.Nodes, pst.RootFolder);
+					AddFolderNode(treeView_folders.Nodes, pst.RootFolder);
 				}
-				treeView1.ExpandAll();
+				treeView_folders.ExpandAll();
 			}
 			catch (Exception ex)
 			{
@@ -123,19 +123,19 @@ namespace WelneLix
 			isTerminate = false;
 			selectedSavingType = SavingTypes[comboBox_savingType.SelectedIndex];
 			isKeepFolderHierarchy = checkBox_keepFolderHierarchy.Checked;
-			customizeOPTION = checkBox1.Checked;
+			customizeOPTION = checkBox_applyFilters.Checked;
 			specifyDate = checkBox_dateFilter.Checked;
 			isFilterApplied = customizeOPTION && specifyDate;
 			fromDateTmp = dateTimePicker_from.Value;
 			toDateTmp = dateTimePicker_to.Value;
 			setSizeLimit = checkBox_splitBySize.Checked ? (long)numericUpDown_splitSize.Value : 0;
-			strDestinationFolder = textBox1.Text.Trim();
+			strDestinationFolder = textBox_destination.Text.Trim();
 			string strSourcePath = textBox_source.Text.Trim();
 			strRootFolderName = Path.GetFileNameWithoutExtension(strSourcePath);
 			folderpathstring = Path.GetFileName(strSourcePath) + "\\";
 			FNameMsg = Path.Combine(Path.GetTempPath(), "WelneLix");
 			ListSelectedPath.Clear();
-			CollectSelectedPaths(treeView1.Nodes, string.Empty);
+			CollectSelectedPaths(treeView_folders.Nodes, string.Empty);
 			listBox_progress.Items.Clear();
 			try
 			{

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WelneLix.Tests
 {
-    // The disk saving types, and the filters (checkBox1) that every type goes through.
+    // The disk saving types, and the filters (checkBox_applyFilters) that every type goes through.
     public class DiskTests
     {
         private const string Folders =
@@ -60,7 +60,7 @@ namespace WelneLix.Tests
             using (var window = new Window())
             {
                 window.Load(Folders);
-                window.Main.checkBox1.Checked = true;
+                window.Main.checkBox_applyFilters.Checked = true;
                 window.Main.checkBox_dateFilter.Checked = true;
                 window.Main.dateTimePicker_from.Value = new DateTime(2026, 2, 11, 12, 0, 0);
                 window.Main.dateTimePicker_to.Value = new DateTime(2026, 3, 20, 9, 0, 0);
@@ -78,7 +78,7 @@ namespace WelneLix.Tests
             using (var window = new Window())
             {
                 window.Load(Folders);
-                window.Main.checkBox1.Checked = true;
+                window.Main.checkBox_applyFilters.Checked = true;
                 window.Main.checkdefault_contact.Checked = true;
 
                 window.Convert(0, "Inbox", "Calendar", "Contacts");
@@ -96,7 +96,7 @@ namespace WelneLix.Tests
             using (var window = new Window())
             {
                 window.Load(Folders);
-                window.Main.checkBox1.Checked = true;
+                window.Main.checkBox_applyFilters.Checked = true;
                 window.Main.checkBox_FilterSubstringTextbox.Checked = true;
                 window.Main.textBox_filter.Text = "invoice";
 

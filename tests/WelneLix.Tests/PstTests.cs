@@ -48,7 +48,7 @@ namespace WelneLix.Tests
             {
                 window.Load(Window.Inbox + "<folder name='Empty' class='IPF.Note'/>");
                 window.Main.checkBox_excludeDefaultFolders.Checked = true;
-                window.Main.checkBox1.Checked = true;
+                window.Main.checkBox_applyFilters.Checked = true;
 
                 window.Convert(0, @"Inbox\Projects", "Empty");
 

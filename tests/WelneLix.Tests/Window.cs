@@ -30,7 +30,7 @@ namespace WelneLix.Tests
         public Window()
         {
             Directory.CreateDirectory(Folder);
-            Main.textBox1.Text = Output;
+            Main.textBox_destination.Text = Output;
             Main.Show();
         }
 
@@ -60,7 +60,7 @@ namespace WelneLix.Tests
         {
             foreach (string folder in folders)
             {
-                Node(Main.treeView1.Nodes, @"Personal\Top of Personal Folders\" + folder).Checked = true;
+                Node(Main.treeView_folders.Nodes, @"Personal\Top of Personal Folders\" + folder).Checked = true;
             }
             Main.comboBox_savingType.SelectedItem = Main.comboBox_savingType.Items.Cast<string>().Single(item => item.StartsWith(savingType + " - "));
             Main.button_convert.PerformClick();
