@@ -55,7 +55,7 @@ namespace WelneLix
                 FolderInfo folderInfo_O = folderInfo;
                 FileStream FStr = null;
                 ExchangeFolderInfo fldInComm = new ExchangeFolderInfo();
-                bool Calender_Contact = false;
+                bool isSeparateCalendarFolder = false;
                 string destinationFolderPath = string.Empty;
                 MboxrdStorageWriter writer = null;
                 String str = folderInfo.DisplayName;
@@ -65,7 +65,7 @@ namespace WelneLix
                 {
                     str = "Missing in header";
                 }
-                bool isCalledFirstTime = true;
+                bool isFolderIncluded = true;
                 // The default folder names are compared in lowercase English only. When exclusion
                 // is on, the folder's name is left out of strCurrentFolder, so its children are
                 // placed as if they sat directly under the parent.
@@ -89,19 +89,19 @@ namespace WelneLix
                 }
                 CollectionListCount(-2);
                 string oldTreePath = str;
-                // This is the same default-name test as above. A false isCalledFirstTime skips
+                // This is the same default-name test as above. A false isFolderIncluded skips
                 // this folder's own selection and items, but its subfolders are still walked at
                 // the end.
                 if ((str.ToLower() == "conflicts" || str.ToLower() == "local failures" || str.ToLower() == "server failures" || str.ToLower() == "outbox" || str.ToLower() == "junk e-mail" || str.ToLower() == "deleted items" || str.ToLower() == "sync issues" || str.ToLower() == "sent items" || str.ToLower() == "inbox" || str.ToLower() == "drafts" || str.ToLower() == "journal" || str.ToLower() == "notes" || str.ToLower() == "contacts" || str.ToLower() == "tasks" || str.ToLower() == "calendar" || str.ToLower() == "ipm_commonviews" || str.ToLower() == "spooler queue" || str.ToLower() == "shortcuts") && checkBox_excludeDefaultFolders.Checked)
                 {
-                    isCalledFirstTime = false;
+                    isFolderIncluded = false;
                 }
                 else
                 {
                     strTreePath = strTreePath + '\\' + oldTreePath;
                 }
                 // With filters applied, an empty folder that has no subfolders is skipped entirely.
-                if (isCalledFirstTime && !(checkBox_applyFilters.Checked && folderInfo.ContentCount == 0 && folderInfo.HasSubFolders == false))
+                if (isFolderIncluded && !(checkBox_applyFilters.Checked && folderInfo.ContentCount == 0 && folderInfo.HasSubFolders == false))
                 {
                     bool isSelected = false;
                     for (int j = 0; j < ListSelectedPath.Count; j++)
@@ -165,15 +165,15 @@ namespace WelneLix
                             }
                         }
                         catch { }
-                        string excelFile = string.Empty;
+                        string sourceFileName = string.Empty;
                         int index = strSourcePath.LastIndexOf('\\');
                         if (index != -1)
                         {
-                            excelFile = strSourcePath.Substring(index + 1);
+                            sourceFileName = strSourcePath.Substring(index + 1);
                             // This drops the last four characters of the source file name, for
                             // example "box.pst" becomes "box". It assumes a three-letter extension
                             // with a dot.
-                            excelFile = excelFile.Substring(0, excelFile.Length - 4);
+                            sourceFileName = sourceFileName.Substring(0, sourceFileName.Length - 4);
                         }
                         string filePath = string.Empty;
                         index = strCurrentFolder.LastIndexOf('\\');
@@ -192,11 +192,11 @@ namespace WelneLix
                         string finalPath = string.Empty;
                         if (filePath.Length > 0)
                         {
-                            finalPath = textBox_destination.Text.Trim() + @"\" + excelFile + @"\" + filePath;
+                            finalPath = textBox_destination.Text.Trim() + @"\" + sourceFileName + @"\" + filePath;
                         }
                         else
                         {
-                            finalPath = textBox_destination.Text.Trim() + @"\" + excelFile;
+                            finalPath = textBox_destination.Text.Trim() + @"\" + sourceFileName;
                         }
                         if (!Directory.Exists(finalPath))
                         {
@@ -208,7 +208,7 @@ namespace WelneLix
                             {
                                 // If the nested directory cannot be created, the file goes
                                 // directly under the source-named directory instead.
-                                finalPath = textBox_destination.Text.Trim() + @"\" + excelFile;
+                                finalPath = textBox_destination.Text.Trim() + @"\" + sourceFileName;
                             }
                         }
                         string FilePathAndName = finalPath + @"\" + str + @".pst";
@@ -220,7 +220,7 @@ namespace WelneLix
                             for (int i = 1; i < 100; i++)
                             {
                                 FilePathAndName = finalPath + @"\" + str + "_" + i.ToString() + @".pst";
-                                excelFile = excelFile + "_" + i.ToString();
+                                sourceFileName = sourceFileName + "_" + i.ToString();
                                 if (File.Exists(FilePathAndName))
                                 {
                                     continue;
@@ -260,10 +260,10 @@ namespace WelneLix
                                     // Everything up to and including the 24-character "Top of
                                     // Personal Folders\" marker is dropped from the path used for
                                     // rebuilding. When the marker is absent, the whole path is used.
-                                    int _intSlashCount = strCurrentFolder.LastIndexOf(@"Top of Personal Folders\");
-                                    if (_intSlashCount != -1)
+                                    int markerIndex = strCurrentFolder.LastIndexOf(@"Top of Personal Folders\");
+                                    if (markerIndex != -1)
                                     {
-                                        mainTreePath = strCurrentFolder.Substring(_intSlashCount + 24);
+                                        mainTreePath = strCurrentFolder.Substring(markerIndex + 24);
                                     }
                                     else
                                     {
@@ -347,14 +347,14 @@ namespace WelneLix
                             StrArray = strCurrentFolder;
                             folderInfo_O = folderInfo;
                             TempStr = str;
-                            bool isFirst = true;
+                            bool retry = true;
                             int k = 0;
-                            // This is a retry loop. isFirst is cleared on each pass and set again
+                            // This is a retry loop. retry is cleared on each pass, set again
                             // only by a catch, and k limits the loop to two passes. A failed pass
                             // waits 5 seconds before the retry.
-                            while (isFirst)
+                            while (retry)
                             {
-                                isFirst = false;
+                                retry = false;
                                 k++;
                                 if (k > 2)
                                     break;
@@ -363,10 +363,10 @@ namespace WelneLix
                                 try
                                 {
                                     string mainTreePath = string.Empty;
-                                    int _intSlashCount = strCurrentFolder.LastIndexOf(@"Top of Personal Folders\");
-                                    if (_intSlashCount != -1)
+                                    int markerIndex = strCurrentFolder.LastIndexOf(@"Top of Personal Folders\");
+                                    if (markerIndex != -1)
                                     {
-                                        mainTreePath = strCurrentFolder.Substring(_intSlashCount + 24);
+                                        mainTreePath = strCurrentFolder.Substring(markerIndex + 24);
                                     }
                                     else
                                     {
@@ -568,12 +568,12 @@ namespace WelneLix
                                                     // seconds and retries.
                                                     if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                                     {
-                                                        isFirst = true;
+                                                        retry = true;
                                                         SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                                     }
                                                     else
                                                     {
-                                                        isFirst = true;
+                                                        retry = true;
                                                         Thread.Sleep(5000);
                                                     }
                                                 }
@@ -595,12 +595,12 @@ namespace WelneLix
                                                 {
                                                     if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                                     {
-                                                        isFirst = true;
+                                                        retry = true;
                                                         SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                                     }
                                                     else
                                                     {
-                                                        isFirst = true;
+                                                        retry = true;
                                                         Thread.Sleep(5000);
                                                     }
                                                 }
@@ -629,12 +629,12 @@ namespace WelneLix
                                                     {
                                                         if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                                         {
-                                                            isFirst = true;
+                                                            retry = true;
                                                             SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                                         }
                                                         else
                                                         {
-                                                            isFirst = true;
+                                                            retry = true;
                                                             Thread.Sleep(5000);
                                                         }
                                                     }
@@ -645,12 +645,12 @@ namespace WelneLix
                                         {
                                             if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                             {
-                                                isFirst = true;
+                                                retry = true;
                                                 SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                             }
                                             else
                                             {
-                                                isFirst = true;
+                                                retry = true;
                                                 Thread.Sleep(5000);
                                             }
                                         }
@@ -771,12 +771,12 @@ namespace WelneLix
                                 {
                                     if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                     {
-                                        isFirst = true;
+                                        retry = true;
                                         SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                     }
                                     else
                                     {
-                                        isFirst = true;
+                                        retry = true;
                                         Thread.Sleep(5000);
                                     }
                                 }
@@ -817,12 +817,12 @@ namespace WelneLix
                             {
                                 // When default folders are kept, Inbox, Sent Items and Deleted
                                 // Items add no path segment.
-                                bool isCalenderOrContactFolder = false;
+                                bool isInboxSentOrDeleted = false;
                                 if (str.ToLower() == "inbox" || str.ToLower() == "sent items" || str.ToLower() == "deleted items")
                                 {
-                                    isCalenderOrContactFolder = true;
+                                    isInboxSentOrDeleted = true;
                                 }
-                                if (!isCalenderOrContactFolder)
+                                if (!isInboxSentOrDeleted)
                                 {
                                     string sharedMailboxName = str;
                                     try
@@ -855,7 +855,7 @@ namespace WelneLix
                                     // below.
                                     if ((iSavingType == 23 || iSavingType == 9) && folderInfo.ContainerClass == IPF_APPOINTMENT)
                                     {
-                                        Calender_Contact = true;
+                                        isSeparateCalendarFolder = true;
                                         if (iSavingType == 23)
                                         {
                                             destinationFolderPath = textBox_destination.Text + '_' + "Calendar";
@@ -896,7 +896,7 @@ namespace WelneLix
                                 }
                                 catch { }
 
-                                if (!Calender_Contact)
+                                if (!isSeparateCalendarFolder)
                                 {
                                     if (iSavingType != 10 && iSavingType != 12)
                                     {
@@ -989,7 +989,7 @@ namespace WelneLix
                 #region Creating tree structure
                 // Mode 11 extends folderPath here as well, using the same naming rules as the disk
                 // modes.
-                if (iSavingType == 11 && isCalledFirstTime)
+                if (iSavingType == 11 && isFolderIncluded)
                 {
                     if (!checkBox_keepDefaultFolders.Checked)
                     {
@@ -1016,12 +1016,12 @@ namespace WelneLix
                     }
                     else
                     {
-                        bool isCalenderOrContactFolder = false;
+                        bool isInboxSentOrDeleted = false;
                         if (str.ToLower() == "inbox" || str.ToLower() == "sent items" || str.ToLower() == "deleted items")
                         {
-                            isCalenderOrContactFolder = true;
+                            isInboxSentOrDeleted = true;
                         }
-                        if (!isCalenderOrContactFolder)
+                        if (!isInboxSentOrDeleted)
                         {
                             string sharedMailboxName = str;
                             try
@@ -1076,7 +1076,7 @@ namespace WelneLix
                 {
                     isItemPathInSelected = false;
                 }
-                if (isItemPathInSelected && folderInfo.ContentCount > 0 && isCalledFirstTime)
+                if (isItemPathInSelected && folderInfo.ContentCount > 0 && isFolderIncluded)
                 {
                     try
                     {
@@ -1116,33 +1116,30 @@ namespace WelneLix
                             // skipped too.
                             if (checkdefault_mail.Checked || checkdefault_contact.Checked || checkdefault_cal.Checked)
                             {
-                                bool is_defaultContact = false;
-                                bool is_defaultCalendar = false;
-                                bool is_defaultOther = false;
-                                // is_defaultOther marks contact-class folders, is_defaultCalendar
-                                // marks calendars, and is_defaultContact ends up true when the
-                                // folder's class is enabled.
+                                bool isKindEnabled = false;
+                                bool isCalendarFolder = false;
+                                bool isContactFolder = false;
                                 if (folderInfo.ContainerClass.IndexOf(IPF_CONTACT, 0) == 0)
-                                    is_defaultOther = true;
+                                    isContactFolder = true;
                                 if (folderInfo.ContainerClass == IPF_APPOINTMENT)
-                                    is_defaultCalendar = true;
+                                    isCalendarFolder = true;
                                 if (checkdefault_mail.Checked)
                                 {
-                                    if (!(is_defaultCalendar || is_defaultOther))
-                                        is_defaultContact = true;
+                                    if (!(isCalendarFolder || isContactFolder))
+                                        isKindEnabled = true;
                                 }
                                 if (checkdefault_contact.Checked)
                                 {
-                                    if (is_defaultOther)
-                                        is_defaultContact = true;
+                                    if (isContactFolder)
+                                        isKindEnabled = true;
                                 }
                                 if (checkdefault_cal.Checked)
                                 {
-                                    if (is_defaultCalendar)
-                                        is_defaultContact = true;
+                                    if (isCalendarFolder)
+                                        isKindEnabled = true;
                                 }
 
-                                if (!is_defaultContact)
+                                if (!isKindEnabled)
                                 {
                                     if (writer != null)
                                         writer.Dispose();
@@ -1337,7 +1334,7 @@ namespace WelneLix
                                         }
                                     }
                                     catch { }
-                                    bool _sDate = true;
+                                    bool isItemSelected = true;
                                     if (checkBox_applyFilters.Checked)
                                     {
                                         try
@@ -1346,17 +1343,17 @@ namespace WelneLix
                                             // Any failure in the check lets the item through.
                                             if (folderInfo.ContainerClass.IndexOf(IPF_CONTACT, 0) == 0 || folderInfo.ContainerClass == IPF_APPOINTMENT)
                                             {
-                                                _sDate = true;
+                                                isItemSelected = true;
                                             }
                                             else
-                                                _sDate = CheckSelectedDateOrNot(mapiMsg, Msg.From.ToString(), Msg.Date);
+                                                isItemSelected = CheckSelectedDateOrNot(mapiMsg, Msg.From.ToString(), Msg.Date);
                                         }
                                         catch
                                         {
-                                            _sDate = true;
+                                            isItemSelected = true;
                                         }
                                     }
-                                    if (_sDate)
+                                    if (isItemSelected)
                                     {
                                         if (iSavingType == 0)
                                         {
