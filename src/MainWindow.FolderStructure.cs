@@ -344,9 +344,9 @@ namespace WelneLix
                     {
                         if (isSelected)
                         {
-                            StrArray = strCurrentFolder;
+                            strIcalFolderPath = strCurrentFolder;
                             folderInfo_O = folderInfo;
-                            TempStr = str;
+                            strIcalFileName = str;
                             bool retry = true;
                             int k = 0;
                             // This is a retry loop. retry is cleared on each pass, set again
@@ -569,7 +569,7 @@ namespace WelneLix
                                                     if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                                     {
                                                         retry = true;
-                                                        SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
+                                                        SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, strIcalFolderPath, folderInfo_O, strIcalFileName, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                                     }
                                                     else
                                                     {
@@ -596,7 +596,7 @@ namespace WelneLix
                                                     if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                                     {
                                                         retry = true;
-                                                        SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
+                                                        SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, strIcalFolderPath, folderInfo_O, strIcalFileName, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                                     }
                                                     else
                                                     {
@@ -630,7 +630,7 @@ namespace WelneLix
                                                         if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                                         {
                                                             retry = true;
-                                                            SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
+                                                            SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, strIcalFolderPath, folderInfo_O, strIcalFileName, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                                         }
                                                         else
                                                         {
@@ -646,7 +646,7 @@ namespace WelneLix
                                             if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                             {
                                                 retry = true;
-                                                SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
+                                                SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, strIcalFolderPath, folderInfo_O, strIcalFileName, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                             }
                                             else
                                             {
@@ -772,7 +772,7 @@ namespace WelneLix
                                     if (ex.Message.IndexOf("Unsupported PST format", 0) != -1 || ex.Message.IndexOf("Not a supported PST/OST file", 0) != -1 && selectedSavingType == 32)
                                     {
                                         retry = true;
-                                        SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, StrArray, folderInfo_O, TempStr, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
+                                        SaveforcontentIcal(iSavingType, objFileStream, ref fldInComm, strIcalFolderPath, folderInfo_O, strIcalFileName, strDestinationFolder, customizeOPTION, specifyDate, fromDateTmp, toDateTmp, setSizeLimit);
                                     }
                                     else
                                     {

@@ -55,8 +55,8 @@ namespace WelneLix
 		private string FNameMsg;
 		private string folderpathstring;
 		private string strRecent;
-		private string TempStr;
-		private string StrArray;
+		private string strIcalFileName;
+		private string strIcalFolderPath;
 		private FileStream objFileStream;
 		private string destinationFolderPathName;
 		private List<string> listStr = new List<string>();
@@ -308,12 +308,12 @@ namespace WelneLix
 		}
 
 		// The fallback when the mailbox refuses a folder: its items go to one iCalendar file,
-		// strDestinationFolder\StrArray\TempStr.ics, a VEVENT per item.
-		private void SaveforcontentIcal(int iSavingType, FileStream objFileStream, ref ExchangeFolderInfo fldInComm, string StrArray, FolderInfo folderInfo, string TempStr, string strDestinationFolder, bool customizeOPTION, bool specifyDate, DateTime fromDateTmp, DateTime toDateTmp, long setSizeLimit)
+		// strDestinationFolder\strIcalFolderPath\strIcalFileName.ics, a VEVENT per item.
+		private void SaveforcontentIcal(int iSavingType, FileStream objFileStream, ref ExchangeFolderInfo fldInComm, string strIcalFolderPath, FolderInfo folderInfo, string strIcalFileName, string strDestinationFolder, bool customizeOPTION, bool specifyDate, DateTime fromDateTmp, DateTime toDateTmp, long setSizeLimit)
 		{
-			string strFolder = strDestinationFolder + "\\" + StrArray;
+			string strFolder = strDestinationFolder + "\\" + strIcalFolderPath;
 			Directory.CreateDirectory(strFolder);
-			objFileStream = new FileStream(strFolder + "\\" + TempStr + ".ics", FileMode.Create, FileAccess.Write);
+			objFileStream = new FileStream(strFolder + "\\" + strIcalFileName + ".ics", FileMode.Create, FileAccess.Write);
 			using (var streamWriter = new StreamWriter(objFileStream))
 			{
 				// iCalendar lines end in CRLF.
